@@ -145,8 +145,10 @@ namespace RegisterR2F
       // Overwrites the log each time, so only the latest error is kept.
       File.WriteAllText(path, "Error: " + message);
 
-      // Opens the log with the shell's default handler for .txt files.
-      Process.Start(path);
+      // Opens the log with the shell's default handler for .txt files; Mono can't open a document
+      // this way, so there xdg-open is asked.
+      try { Process.Start(path); }
+      catch (System.ComponentModel.Win32Exception) { Process.Start("xdg-open", "\"" + path + "\""); }
     }
   }
 }

@@ -195,8 +195,9 @@ namespace PribeDex.R2F.C11.Command
          if(file.Contains(".pdf"))
          {
            // Process.Start hands the file to the shell, so it opens in whatever program is
-           // registered for PDF.
-           System.Diagnostics.Process.Start(file);
+           // registered for PDF; Mono can't open a document this way, so there xdg-open is asked.
+           try { System.Diagnostics.Process.Start(file); }
+           catch (System.ComponentModel.Win32Exception) { System.Diagnostics.Process.Start("xdg-open", "\"" + file + "\""); }
            return Result.Succeeded;
          }  
        }
