@@ -53,6 +53,7 @@ namespace R2F.Tests
       };
       info.EnvironmentVariables["TEMP"] = tempFolder;
       info.EnvironmentVariables["TMPDIR"] = tempFolder;
+      info.EnvironmentVariables["PATH"] = TestHost.ShellHandler(dir) + ":" + info.EnvironmentVariables["PATH"];
       using (Process process = Process.Start(info))
       {
         output = process.StandardOutput.ReadToEnd();
@@ -101,6 +102,7 @@ namespace R2F.Tests
       Assert.Equal(255, Run(out output, args));
 
       Assert.Equal("Error: " + message, File.ReadAllText(Path.Combine(tempFolder, LogName)));
+      Assert.Equal(Path.Combine(tempFolder, LogName), TestHost.Opened(dir));
     }
   }
 }

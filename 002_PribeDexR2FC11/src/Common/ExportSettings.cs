@@ -65,25 +65,7 @@ namespace PribeDex.R2F.Common
                 settings = null;
             }
 
-            if (null == settings)
-                return new Settings();
-
-            // A kind missing from the file, or with too few options, gets its defaults.
-            settings.Wall = Checked(settings.Wall);
-            settings.Floor = Checked(settings.Floor);
-            settings.ContinuousFooting = Checked(settings.ContinuousFooting);
-            settings.BoundaryCondition = Checked(settings.BoundaryCondition);
-            settings.Beam = Checked(settings.Beam);
-            settings.Column = Checked(settings.Column);
-            settings.IsolatedFooting = Checked(settings.IsolatedFooting);
-            return settings;
-        }
-
-        private static ElementSettings Checked(ElementSettings element)
-        {
-            if (null == element || null == element.Options || element.Options.Length < 3)
-                return new ElementSettings();
-            return element;
+            return settings ?? new Settings();
         }
     }
 }
