@@ -51,9 +51,9 @@ namespace PribeDex.R2F.C11
 
 		#region Helper Functions
 		/// <summary>
-		/// This returns the area between the arc and its chord, not the whole sector, so that the
-		/// chord from the line terms closes it. For R = 1 and a 90° arc it gives (π/2 − 1)/2 ≈
-		/// 0.285.
+		/// This returns the area between the arc and its chord, not the whole sector; the callers
+		/// add the chord's own shoelace term, which closes it. For R = 1 and a 90° arc it gives
+		/// (π/2 − 1)/2 ≈ 0.285.
 		/// </summary>
 		private double ArcArea(Arc arc)
 		{
@@ -162,16 +162,14 @@ namespace PribeDex.R2F.C11
 			double area = 0.0;
 			foreach (Curve c in collection)  // This is the standard calculation for horizontal walls
 			{
-				if (c is Line)
+				if (c is Line || c is Arc)
 				{
 					// This is one shoelace term, x0·y1 − x1·y0, over 2. Summed around a closed
 					// loop, the terms give the signed area. For example, the square
-					// (0,0),(1,0),(1,1),(0,1) gives 1.
+					// (0,0),(1,0),(1,1),(0,1) gives 1. An arc adds it for its chord.
 					area += (c.get_EndPoint(0).X * c.get_EndPoint(1).Y - c.get_EndPoint(1).X * c.get_EndPoint(0).Y) / 2.0;
-				}
-				else if (c is Arc)
-				{
-					area += ArcArea(c as Arc); // Special helper function
+					if (c is Arc)
+						area += ArcArea(c as Arc); // Special helper function
 				}
 				else if (c is Ellipse)
 				{
@@ -223,7 +221,7 @@ namespace PribeDex.R2F.C11
 
 			foreach (Curve c in collection) // Go onto all curves
 			{
-				if (c is Line) // Lines
+				if (c is Line || c is Arc) // Lines, and the chords of arcs
 				{
 					#region linecase
 					double P1_X = c.get_EndPoint(0).X;
@@ -235,13 +233,11 @@ namespace PribeDex.R2F.C11
 					// The rotated X is paired with Z, so this is the shoelace term in the wall's
 					// own vertical plane.
 					area += (P1_X * c.get_EndPoint(1).Z - P2_X * c.get_EndPoint(0).Z) / 2.0;
-					#endregion
-				}
-				else if (c is Arc)
-				{
 					// The arc area is measured in its own plane and is not rotated, unlike the
 					// line terms.
-					area += ArcArea(c as Arc); // Helper function
+					if (c is Arc)
+						area += ArcArea(c as Arc); // Helper function
+					#endregion
 				}
 				else if (c is Ellipse)
 				{

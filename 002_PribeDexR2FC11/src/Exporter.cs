@@ -196,9 +196,8 @@ namespace PribeDex.R2F.C11
             SaveFileDialog dlgSave = new SaveFileDialog();
 
             dlgSave.Filter = R2F_Filter;
-            // Uses the document title with its last four characters cut off as the default file
-            // name.
-            dlgSave.FileName = revitApp.ActiveUIDocument.Document.Title.Substring(0, revitApp.ActiveUIDocument.Document.Title.Length - 4);
+            // Uses the document title less its extension as the default file name.
+            dlgSave.FileName = System.IO.Path.GetFileNameWithoutExtension(revitApp.ActiveUIDocument.Document.Title);
 
             if (DialogResult.OK == dlgSave.ShowDialog())
             {

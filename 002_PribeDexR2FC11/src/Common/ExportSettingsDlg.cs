@@ -43,15 +43,7 @@ namespace PribeDex.R2F.Common
 			s.Beam[REPORT_TYPES.WARNINGS] = cbBeamWarnings.Checked;
 			s.Column[REPORT_TYPES.ERRORS] = cbColumnErrors.Checked;
 			s.Column[REPORT_TYPES.WARNINGS] = cbColumnWarnings.Checked;
-			try
-			{
-				settings.Save();
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(this, "Couldn't save the settings:" + Environment.NewLine + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return;
-			}
+			settings.Save();
 			DialogResult = DialogResult.OK;
 			Close();
 		}

@@ -41,25 +41,15 @@ namespace PribeDex.R2F.Common.Mapping
 			return Path.Combine(ExportSettings.Folder, "Mapping " + VersionText(version) + ".xml");
 		}
 
-		/// <summary>Reads the saved mapping; a missing or unreadable file gives an empty one.</summary>
+		/// <summary>Reads the saved mapping; a missing file gives an empty one.</summary>
 		public static Dictionary<string, string> LoadMapping(FD.Version version)
 		{
 			Dictionary<string, string> result = new Dictionary<string, string>();
 			string file = GetMappingFile(version);
 			if (!File.Exists(file))
 				return result;
-			try
-			{
-				foreach (XElement e in XDocument.Load(file).Root.Elements())
-				{
-					string revit = (string)e.Attribute("revit");
-					string fd = (string)e.Attribute("fd");
-					if (revit != null && !string.IsNullOrEmpty(fd))
-						result[e.Name.LocalName + "|" + revit] = fd;
-				}
-			}
-			catch (Exception)
-			{ }
+			foreach (XElement e in XDocument.Load(file).Root.Elements())
+				result[e.Name.LocalName + "|" + (string)e.Attribute("revit")] = (string)e.Attribute("fd");
 			return result;
 		}
 
@@ -94,15 +84,7 @@ namespace PribeDex.R2F.Common.Mapping
 			base.OnLoad(e);
 			mapping = LoadMapping(version);
 			List<List<string>> items = new List<List<string>>();
-			try
-			{
-				if (fetch != null)
-					fetch(items);
-			}
-			catch (Exception ex)
-			{
-				lblInfo.Text = "Couldn't read the materials and profiles of the model: " + ex.Message;
-			}
+			fetch(items);
 			dgvMapping.Rows.Clear();
 			AddRows(MATERIAL, items.Count > 0 ? items[0] : null);
 			AddRows(PROFILE, items.Count > 1 ? items[1] : null);
@@ -141,15 +123,7 @@ namespace PribeDex.R2F.Common.Mapping
 				else
 					mapping[key] = fd;
 			}
-			try
-			{
-				SaveMapping(version, mapping);
-			}
-			catch (Exception ex)
-			{
-				MessageBox.Show(this, "Couldn't save the mapping:" + Environment.NewLine + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-				return;
-			}
+			SaveMapping(version, mapping);
 			DialogResult = DialogResult.OK;
 			Close();
 		}
