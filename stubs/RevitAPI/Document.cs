@@ -133,29 +133,13 @@ namespace Autodesk.Revit.DB
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public enum TransactionStatus { Uninitialized, Started, Committed, Error }
-
     /// <summary>Changes nothing: the stand-in's model is never modified.</summary>
     public class Transaction
     {
-        internal readonly string name;
-        internal TransactionStatus status = TransactionStatus.Uninitialized;
+        public Transaction(Document document, string name) { }
 
-        public Transaction(Document document, string name)
-        {
-            this.name = name;
-        }
+        public void Start() { }
 
-        public TransactionStatus Start()
-        {
-            status = status == TransactionStatus.Uninitialized ? TransactionStatus.Started : TransactionStatus.Error;
-            return status;
-        }
-
-        public TransactionStatus Commit()
-        {
-            status = status == TransactionStatus.Started ? TransactionStatus.Committed : TransactionStatus.Error;
-            return status;
-        }
+        public void Commit() { }
     }
 }

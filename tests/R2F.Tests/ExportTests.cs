@@ -132,26 +132,19 @@ namespace R2F.Tests
       return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
     }
 
-    // When the save dialog (a form with a "Save" button) shows, notes the texts of its boxes,
-    // puts file in the box that proposes the name and clicks the button (or,
-    // without that box, Cancel).
+    // When the save dialog shows, notes the texts of its boxes, puts file in the box that
+    // proposes the name and clicks the button (or, without that box, Cancel).
     static List<string> WhenSaveShown(string proposed, string file, string button)
     {
       List<string> boxes = new List<string>();
-      System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-      timer.Tick += (sender, e) =>
+      TestHost.WhenShown<Form>(form =>
       {
-        Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && All(f).Any(c => c is Button && c.Text == "Save"));
-        if (form == null)
-          return;
-        timer.Dispose();
         boxes.AddRange(All(form).OfType<ComboBox>().Select(c => c.Text));
         ComboBox name = All(form).OfType<ComboBox>().FirstOrDefault(c => c.Text == proposed);
         if (name != null)
           name.Text = file;
         All(form).OfType<Button>().First(b => b.Text == (name != null ? button : "Cancel")).PerformClick();
-      };
-      timer.Start();
+      });
       return boxes;
     }
 
