@@ -74,8 +74,8 @@ namespace PribeDex.R2F.C11
 			}
 			else
 			{
-				// The segment area is R²/2·(θ − sin θ). It is always non-negative, so it does not
-				// follow the winding sign of the line terms.
+				// The segment area is R²/2·(θ − sin θ). It is always non-negative; the callers give
+				// it the sign of the arc's turn.
 				areaOfSlice = (R * R / 2.0) * (angle - Math.Sin(angle));
 			}
 			//-- Invert if the arc length is greater than the half-circle or
@@ -98,11 +98,10 @@ namespace PribeDex.R2F.C11
 			double area = 0;
 			IList<XYZ> PointArray = curve.Tessellate();
 			int N = PointArray.Count;
-			// Only every fourth tessellation point is used. Points after the last multiple of 4
-			// are skipped, so the final stretch of the curve adds nothing, and a curve with fewer
-			// than 5 points adds 0.
-			for (int i = 4; i < N; i += 4) // "Stepsize" 4 means we use 5 points in triangles
+			// Every fourth tessellation point is used, and the last point ends the final stretch.
+			for (int i = 4; i < N + 3; i += 4) // "Stepsize" 4 means we use 5 points in triangles
 			{
+				int j = Math.Min(i, N - 1);
 				//Create a point
 				PribeDex.R2F.Writer.Point P1;
 				P1.X = PointArray[i - 4].X;
@@ -110,9 +109,9 @@ namespace PribeDex.R2F.C11
 				P1.Z = PointArray[i - 4].Z;
 				//Create a point
 				PribeDex.R2F.Writer.Point P2;
-				P2.X = PointArray[i].X;
-				P2.Y = PointArray[i].Y;
-				P2.Z = PointArray[i].Z;
+				P2.X = PointArray[j].X;
+				P2.Y = PointArray[j].Y;
+				P2.Z = PointArray[j].Z;
 				//Find the "sub-area", and add it to "area"
 				area += (P1.X * P2.Y - P2.X * P1.Y) / 2.0;
 			}
@@ -126,16 +125,17 @@ namespace PribeDex.R2F.C11
 			double area = 0;
 			IList<XYZ> PointArray = curve.Tessellate();
 			int N = PointArray.Count;
-			for (int i = 4; i < N; i += 4) // "Stepsize" 4 means we use 5 points in triangles
+			for (int i = 4; i < N + 3; i += 4) // "Stepsize" 4 means we use 5 points in triangles
 			{
+				int j = Math.Min(i, N - 1);
 				double P1_X = PointArray[i - 4].X; 
 				double P1_Y = PointArray[i - 4].Y; 
 				Helper.RotatePoint2D(ref P1_X, ref P1_Y, angle);
-				double P2_X = PointArray[i].X;
-				double P2_Y = PointArray[i].Y;
+				double P2_X = PointArray[j].X;
+				double P2_Y = PointArray[j].Y;
 				Helper.RotatePoint2D(ref P2_X, ref P2_Y, angle);
 				//Find the "sub-area", and add it to "area"
-				area += (P1_X * PointArray[i].Z - P2_X * PointArray[i - 4].Z) / 2.0;
+				area += (P1_X * PointArray[j].Z - P2_X * PointArray[i - 4].Z) / 2.0;
 			}
 			return area;
 		}
@@ -166,10 +166,11 @@ namespace PribeDex.R2F.C11
 				{
 					// This is one shoelace term, x0·y1 − x1·y0, over 2. Summed around a closed
 					// loop, the terms give the signed area. For example, the square
-					// (0,0),(1,0),(1,1),(0,1) gives 1. An arc adds it for its chord.
+					// (0,0),(1,0),(1,1),(0,1) gives 1. An arc adds it for its chord, and its segment
+					// with the sign of its turn: negative when its normal points down.
 					area += (c.get_EndPoint(0).X * c.get_EndPoint(1).Y - c.get_EndPoint(1).X * c.get_EndPoint(0).Y) / 2.0;
 					if (c is Arc)
-						area += ArcArea(c as Arc); // Special helper function
+						area += (c as Arc).Normal.Z < 0 ? -ArcArea(c as Arc) : ArcArea(c as Arc); // Special helper function
 				}
 				else if (c is Ellipse)
 				{
@@ -233,10 +234,10 @@ namespace PribeDex.R2F.C11
 					// The rotated X is paired with Z, so this is the shoelace term in the wall's
 					// own vertical plane.
 					area += (P1_X * c.get_EndPoint(1).Z - P2_X * c.get_EndPoint(0).Z) / 2.0;
-					// The arc area is measured in its own plane and is not rotated, unlike the
-					// line terms.
+					// The arc area is measured in its own plane. It turns the other way in the
+					// (X, Z) plane when its normal, rotated like the points, points along +Y.
 					if (c is Arc)
-						area += ArcArea(c as Arc); // Helper function
+						area += (c as Arc).Normal.X * Math.Sin(angle) + (c as Arc).Normal.Y * Math.Cos(angle) > 0 ? -ArcArea(c as Arc) : ArcArea(c as Arc); // Helper function
 					#endregion
 				}
 				else if (c is Ellipse)

@@ -964,9 +964,9 @@ namespace PribeDex.R2F.C11
                 foreach (Face face in solid.Faces)
                 {
                     PlanarFace pFace = face as PlanarFace;
-                    // Only faces with |Normal.Z| of at least 1 pass, so the top or bottom face is
-                    // taken only when exactly horizontal.
-                    if (Math.Abs(pFace.Normal.Z) < 1)
+                    // Only planar faces with |Normal.Z| of at least 1 pass, so the top or bottom
+                    // face is taken only when exactly horizontal.
+                    if (pFace == null || Math.Abs(pFace.Normal.Z) < 1)
                         continue;
 
                     Mesh m = pFace.Triangulate();
@@ -1105,7 +1105,7 @@ namespace PribeDex.R2F.C11
                     foreach (Face face in solid.Faces)
                     {
                         PlanarFace planarFace = face as PlanarFace;
-                        if (Math.Abs(planarFace.Normal.Z) < 1)
+                        if (planarFace == null || Math.Abs(planarFace.Normal.Z) < 1)
                             continue;
 
                         Mesh triangels = planarFace.Triangulate();

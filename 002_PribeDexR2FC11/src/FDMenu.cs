@@ -38,9 +38,9 @@ namespace PribeDex.R2F.C11
           // The stream is left open on purpose. Without BitmapCacheOption.OnLoad the image may
           // decode lazily from StreamSource, so disposing the stream here could break the image.
           System.IO.MemoryStream stream = new System.IO.MemoryStream();
-          // The stream position is not reset after Save. BitmapImage is left to seek within the
-          // stream on its own.
+          // Save leaves the stream at its end, so it is rewound for BitmapImage to decode it.
           bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+          stream.Position = 0;
           BitmapImage result = new BitmapImage();
           result.BeginInit();
           result.StreamSource = stream;

@@ -159,8 +159,7 @@ namespace PribeDex.R2F.C11
 
                 string temp = string.Format("{0}{1}", matid, name);
 
-                // This check removes duplicates within layer materials. Entries added by the
-                // FamilyInstance overload skip the check.
+                // This check removes duplicates, as the FamilyInstance overload does too.
                 if (result.Find(x => x == temp) == null)
                 {
                     result.Add(temp);
@@ -201,7 +200,9 @@ namespace PribeDex.R2F.C11
                         Material mat = fi.Category.Material;
                         matid = mat.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
                         name = mat.Name;
-                        result.Add(string.Format("{0}{1}", matid, name));
+                        string entry = string.Format("{0}{1}", matid, name);
+                        if (!result.Contains(entry))
+                            result.Add(entry);
 
                         return;
                     }
@@ -215,7 +216,9 @@ namespace PribeDex.R2F.C11
 
                     name = mat.Name;
 
-                    result.Add(string.Format("{0}{1}", matid, name));
+                    string entry = string.Format("{0}{1}", matid, name);
+                    if (!result.Contains(entry))
+                        result.Add(entry);
                 }
             }
 

@@ -45,13 +45,13 @@ namespace PribeDex.R2F.C11
 			treeView1.Nodes.Add(WARNINGS, warningList.Count.ToString() + " Warnings");
 			foreach (ReportResult result in errorList)
 			{
-				// The node key is the element id. Duplicate ids make later lookups match the first
-				// report only.
-				treeView1.Nodes[ERRORS].Nodes.Add(result.ElementId.ToString(), result.ElementId.ToString() + ": " + result.Category); 
+				// The node key is the element id; the node's tag is its own report, as an element
+				// may have several.
+				treeView1.Nodes[ERRORS].Nodes.Add(result.ElementId.ToString(), result.ElementId.ToString() + ": " + result.Category).Tag = result; 
 			}
 			foreach (ReportResult result in warningList)
 			{
-				treeView1.Nodes[WARNINGS].Nodes.Add(result.ElementId.ToString(), result.ElementId.ToString() + ": " + result.Category);
+				treeView1.Nodes[WARNINGS].Nodes.Add(result.ElementId.ToString(), result.ElementId.ToString() + ": " + result.Category).Tag = result;
 			}
 		}
 
@@ -80,7 +80,7 @@ namespace PribeDex.R2F.C11
 			{
 				foreach (ReportResult result in errorList)
 				{
-					if (result.ElementId.ToString() == e.Node.Name)
+					if (result == e.Node.Tag)
 					{
 						tbElementId.Text = result.ElementId.ToString();
 						tbCategory.Text = result.Category;
@@ -94,7 +94,7 @@ namespace PribeDex.R2F.C11
 			{
 				foreach (ReportResult result in warningList)
 				{
-					if (result.ElementId.ToString() == e.Node.Name)
+					if (result == e.Node.Tag)
 					{
 						tbElementId.Text = result.ElementId.ToString();
 						tbCategory.Text = result.Category;

@@ -61,8 +61,9 @@ namespace PribeDex.R2F.C11
 		{
 			if (null == element)
 			{
-				// For a null element, the report is built but never added to the list.
+				// A null element is reported with id -1.
 				ReportResult res = new ReportResult(-1, "NULL", "NULL", problem);
+				instance.errors.Add(res);
 				return;
 			}
 			// This assumes the element has a Category and an ObjectType, and dereferences both.
@@ -74,6 +75,7 @@ namespace PribeDex.R2F.C11
 			if (null == element)
 			{
 				ReportResult res = new ReportResult(-1, "NULL", "NULL", problem);
+				instance.warnings.Add(res);
 				return;
 			}
 			instance.warnings.Add(new ReportResult(element.Id.IntegerValue, element.Category.Name, element.ObjectType.Name, problem));

@@ -309,6 +309,14 @@ namespace Autodesk.Revit.DB
         public XYZ Normal { get { return normal; } }
     }
 
+    /// <summary>A curved face; only its outline points are kept.</summary>
+    public class CylindricalFace : Face
+    {
+        internal CylindricalFace(IEnumerable<XYZ> outline) : base(outline)
+        {
+        }
+    }
+
     public class Mesh
     {
         private readonly List<XYZ> vertices;

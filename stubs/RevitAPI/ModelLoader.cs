@@ -135,11 +135,15 @@ namespace Autodesk.Revit.DB
             }
         }
 
-        /// <summary>&lt;Geometry&gt; holds Solid elements, each holding Face elements (points, optional normal).</summary>
+        /// <summary>
+        /// &lt;Geometry&gt; holds Solid elements, each holding Face (points, optional normal) and
+        /// CylindricalFace (points) elements.
+        /// </summary>
         private static GeometryElement ReadGeometry(XElement g)
         {
             return new GeometryElement(g.Elements("Solid").Select(s => (GeometryObject)new Solid(
-                s.Elements("Face").Select(f => (Face)new PlanarFace(Points((string)f.Attribute("points")), Point(f, "normal"))))));
+                s.Elements().Select(f => f.Name == "CylindricalFace" ? (Face)new CylindricalFace(Points((string)f.Attribute("points")))
+                    : new PlanarFace(Points((string)f.Attribute("points")), Point(f, "normal"))))));
         }
 
         private static ElementId Id(XElement x, string attribute)

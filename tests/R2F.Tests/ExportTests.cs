@@ -211,7 +211,8 @@ namespace R2F.Tests
     [Fact]
     public void TheReportShowsTheSelectedProblemAndItsElementInRevit()
     {
-      Export(TestHost.SampleModel());
+      Document model = TestHost.SampleModel();
+      Export(model);
       TreeView tree = Tree;
       Func<string> fields = () => string.Join("|", new[] { "tbElementId", "tbCategory", "tbType", "tbProblem" }.Select(n => TestHost.Find<TextBox>(Report, n).Text));
       Button show = TestHost.Find<Button>(Report, "btnShow");
@@ -229,6 +230,12 @@ namespace R2F.Tests
       tree.SelectedNode = tree.Nodes["Errors"];
       Assert.Equal("|||", fields());
       Assert.False(show.Enabled);
+
+      // A second problem of the same element shows under its own node.
+      ReportManager.CreateErrorReport(model.get_Element(new ElementId(1002)), "Second problem");
+      ReportManager.ShowResultDialog(new UIApplication(model), ResultText);
+      tree.SelectedNode = tree.Nodes["Errors"].Nodes.Cast<TreeNode>().Last(n => n.Name == "1002");
+      Assert.Equal("1002|Walls|Concrete 8in|Second problem", fields());
     }
 
     [Theory]
