@@ -14,6 +14,7 @@ using Curve = Autodesk.Revit.DB.Curve;
 using Material = PribeDex.R2F.Writer.Material;
 using Point = PribeDex.R2F.Writer.Point;
 using Version = PribeDex.R2F.Common.FD.Version;
+using ErrorsAndWarnings = PribeDex.R2F.C11.ReportManager.ErrorsAndWarnings;
 
 namespace PribeDex.R2F.C11
 {
@@ -246,7 +247,7 @@ namespace PribeDex.R2F.C11
                 }
                 catch
                 {
-                    ReportManager.CreateErrorReport(wall, "No material collection");
+                    ReportManager.CreateErrorReport(wall, ErrorsAndWarnings.NO_MATERIAL_COLLECTION);
                     return false;
                 }
                 newSlab.MATERIAL = GetMaterial(materials);
@@ -255,7 +256,7 @@ namespace PribeDex.R2F.C11
 
                 var testBearing = wall.get_Parameter(BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT);
                 if (0 == testBearing.AsInteger())
-                    throw new Exception("None Bearing Wall");
+                    throw new Exception(ErrorsAndWarnings.NONE_BEARING_WALL);
 
                 // Polyline for analytical model
 
@@ -303,7 +304,7 @@ namespace PribeDex.R2F.C11
                 }
                 catch
                 {
-                    ReportManager.CreateErrorReport(floor, "No material collection");
+                    ReportManager.CreateErrorReport(floor, ErrorsAndWarnings.NO_MATERIAL_COLLECTION);
                     return false;
                 }
                 newSlab.MATERIAL = GetMaterial(materials);
@@ -445,13 +446,13 @@ namespace PribeDex.R2F.C11
                 {
                     if (settings.Settings.Column[REPORT_TYPES.ERRORS])
                     {
-                        ReportManager.CreateErrorReport(column, "No valid material found");
+                        ReportManager.CreateErrorReport(column, ErrorsAndWarnings.NO_VALID_MATERIAL);
                         return false;
                     }
                     
                     if (settings.Settings.Column[REPORT_TYPES.WARNINGS])
                     {
-                        ReportManager.CreateWarningReport(column, "No valid material found" + Environment.NewLine + "Material set to default \"N\\A\"");
+                        ReportManager.CreateWarningReport(column, ErrorsAndWarnings.NO_VALID_MATERIAL + Environment.NewLine + ErrorsAndWarnings.SET_TO_MATERIAL_DEFAULT);
                     }
                 }
 
@@ -464,7 +465,7 @@ namespace PribeDex.R2F.C11
                 AnalyticalModel analyticalModel = column.GetAnalyticalModel();
                 if (null == analyticalModel)
                 {
-                    ReportManager.CreateErrorReport(column, "No valid analytical model found");
+                    ReportManager.CreateErrorReport(column, ErrorsAndWarnings.NO_VALID_ANALYTICAL_MODEL);
                     return false;
                 }
                     
@@ -524,13 +525,13 @@ namespace PribeDex.R2F.C11
                 {
                     if (settings.Settings.Beam[REPORT_TYPES.ERRORS])
                     {
-                        ReportManager.CreateErrorReport(beam, "No valid material found");
+                        ReportManager.CreateErrorReport(beam, ErrorsAndWarnings.NO_VALID_MATERIAL);
                         return false;
                     }
 
                     if (settings.Settings.Beam[REPORT_TYPES.WARNINGS])
                     {
-                        ReportManager.CreateWarningReport(beam, "No valid material found" + Environment.NewLine + "Material set to default \"N\\A\"");
+                        ReportManager.CreateWarningReport(beam, ErrorsAndWarnings.NO_VALID_MATERIAL + Environment.NewLine + ErrorsAndWarnings.SET_TO_MATERIAL_DEFAULT);
                     }
                 }
 
@@ -582,7 +583,7 @@ namespace PribeDex.R2F.C11
                 // other data is read.
                 if (6 == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_SHAPE).AsInteger())
                 {
-                    ReportManager.CreateErrorReport(contiuousFooting, "Not for Analyis");
+                    ReportManager.CreateErrorReport(contiuousFooting, ErrorsAndWarnings.NOT_FOR_ANALYSIS);
                     return false;
                 }
 
@@ -612,7 +613,7 @@ namespace PribeDex.R2F.C11
                 this.CreateAndGetAnalyticalModel(contiuousFooting, out newSlab.ANALYTICAL_MODEL);
                 if (newSlab.ANALYTICAL_MODEL.Count == 0)
                 {
-                    ReportManager.CreateErrorReport(contiuousFooting, "Failed in retrieving analytical model");
+                    ReportManager.CreateErrorReport(contiuousFooting, ErrorsAndWarnings.FAILED_ANALYTICAL_MODEL);
                     return false;
                 }
 
@@ -635,7 +636,7 @@ namespace PribeDex.R2F.C11
             {
                 if (6 == isolatedFooting.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_SHAPE).AsInteger())
                 {
-                    ReportManager.CreateErrorReport(isolatedFooting, "Not for Analyis");
+                    ReportManager.CreateErrorReport(isolatedFooting, ErrorsAndWarnings.NOT_FOR_ANALYSIS);
                     return false;
                 }
 
@@ -657,7 +658,7 @@ namespace PribeDex.R2F.C11
 
                 if (false == this.GetMaterial(isolatedFooting, out newSlab.MATERIAL))
                 {
-                    ReportManager.CreateWarningReport(isolatedFooting, "No valid material found" + Environment.NewLine + "Material set to default \"N\\A\"");
+                    ReportManager.CreateWarningReport(isolatedFooting, ErrorsAndWarnings.NO_VALID_MATERIAL + Environment.NewLine + ErrorsAndWarnings.SET_TO_MATERIAL_DEFAULT);
                 }
 
                 // The thickness comes from the type's "Thickness" parameter and overwrites
@@ -713,7 +714,7 @@ namespace PribeDex.R2F.C11
             }
 
             // No qualifying layer means no material, and the caller's outer catch reports it.
-            throw new Exception("No valid material found");
+            throw new Exception(ErrorsAndWarnings.NO_VALID_MATERIAL);
         }
 
         public bool GetMaterial(FamilyInstance fi, out Material material)
@@ -798,7 +799,7 @@ namespace PribeDex.R2F.C11
                 }
                 catch
                 {
-                    ReportManager.CreateErrorReport(cf, "No valid material found");
+                    ReportManager.CreateErrorReport(cf, ErrorsAndWarnings.NO_VALID_MATERIAL);
                     return false;
                 }
 
@@ -911,13 +912,13 @@ namespace PribeDex.R2F.C11
             // exported.
             List<Curve> curveList = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves).ToList<Curve>();
             if (curveList.Count == 0)
-                throw new Exception("No valid analytical model found");
+                throw new Exception(ErrorsAndWarnings.NO_VALID_ANALYTICAL_MODEL);
 
             // Floors and walls are sorted differently: the second argument is true only for
             // floors, so the sort rule chosen depends on the element kind.
             var result = Contour.SortCurves(ref curveList, floorOrWall is Floor);
             if (false == result)
-                throw new Exception("Failed in retrieving analytical model");
+                throw new Exception(ErrorsAndWarnings.FAILED_ANALYTICAL_MODEL);
 
             List<Writer.Curve> analyticalProperty = new List<Writer.Curve>();
 
@@ -931,7 +932,7 @@ namespace PribeDex.R2F.C11
             }
 
             if (0 == analyticalProperty.Count)
-                throw new Exception("No valid analytical model found");
+                throw new Exception(ErrorsAndWarnings.NO_VALID_ANALYTICAL_MODEL);
 
             return analyticalProperty;
         }
