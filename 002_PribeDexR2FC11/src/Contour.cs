@@ -257,7 +257,7 @@ namespace PribeDex.R2F.C11
 		/// </summary>
 		/// <param name="contourArray"></param>
 		/// <returns></returns>
-		public static bool FindLargestCountour(ref List<Contour> contourArray, bool horizontal)
+		public static bool FindLargestContour(ref List<Contour> contourArray, bool horizontal)
 		{
 			Contour MAX = contourArray[0];
 			if (horizontal)
@@ -323,15 +323,15 @@ namespace PribeDex.R2F.C11
 			if (collection.Count == 0) return false;
 			List<Contour> contourArray = new List<Contour>();
 
-			Contour conture = null;
+			Contour contour = null;
 			//-- This code plucks the curves from the collection, and sorts them into contours
 			while (0 < collection.Count)
 			{
 				//--Find connected curves
 				int pluckCounter = 0;
 				Curve C = collection[0];
-				conture = new Contour();
-				conture.AddCurve(C);
+				contour = new Contour();
+				contour.AddCurve(C);
 				for (int j = 1; j < collection.Count; j++)
 				{
 					//-- The curved had to have the same end and start points
@@ -344,14 +344,14 @@ namespace PribeDex.R2F.C11
 						)
 					{
 						//--Pluck the curve and add to the contour
-						conture.AddCurve(D);
+						contour.AddCurve(D);
 						C = D; // Change currect curve so that the loop "climbs"
 						if (collection.Count == (j + 1)) // If the last curve where that "climbing"
 						{
 							// The chain reached the end of the list, so all curves from 0 to j are
 							// consumed.
 							pluckCounter = j + 1;
-							contourArray.Add(conture);
+							contourArray.Add(contour);
 						}
 					}
 					else
@@ -359,7 +359,7 @@ namespace PribeDex.R2F.C11
 						// Curves 0 to j−1 form this contour, and the pass stops at the first
 						// break.
 						pluckCounter = j;
-						contourArray.Add(conture);
+						contourArray.Add(contour);
 						j = collection.Count; // End the loop					
 					}
 				}
@@ -368,13 +368,13 @@ namespace PribeDex.R2F.C11
 				if (pluckCounter == 0) // A single remaining curve forms its own contour
 				{
 					pluckCounter = 1;
-					contourArray.Add(conture);
+					contourArray.Add(contour);
 				}
 				//--Remove all the values from the beginning to the next free start point
 				collection.RemoveRange(0, pluckCounter); // Obs! This is a meth-verbose function: Start; count! NOT End!!!....
 			}
-			//--Find the largest conture, and move to first in the 
-			if (!FindLargestCountour(ref contourArray, horizontal)) // The first is the largest conture
+			//--Find the largest contour, and move to first in the 
+			if (!FindLargestContour(ref contourArray, horizontal)) // The first is the largest contour
 			{
 				return false;
 			}

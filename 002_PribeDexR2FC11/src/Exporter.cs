@@ -575,15 +575,15 @@ namespace PribeDex.R2F.C11
             return true;
         }
 
-        private bool ProcessStructuralFoundation(ContFooting contiuousFooting, R2F_File writer)
+        private bool ProcessStructuralFoundation(ContFooting continuousFooting, R2F_File writer)
         {
             try
             {
                 // Footings whose section shape parameter equals 6 are rejected here, before any
                 // other data is read.
-                if (6 == contiuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_SHAPE).AsInteger())
+                if (6 == continuousFooting.get_Parameter(BuiltInParameter.STRUCTURAL_SECTION_SHAPE).AsInteger())
                 {
-                    ReportManager.CreateErrorReport(contiuousFooting, ErrorsAndWarnings.NOT_FOR_ANALYSIS);
+                    ReportManager.CreateErrorReport(continuousFooting, ErrorsAndWarnings.NOT_FOR_ANALYSIS);
                     return false;
                 }
 
@@ -591,29 +591,29 @@ namespace PribeDex.R2F.C11
 
                 // Id
 
-                newSlab.ID = contiuousFooting.Id.ToString();
+                newSlab.ID = continuousFooting.Id.ToString();
 
                 // Category
 
-                newSlab.CATEGORY = contiuousFooting.Category.Name;
+                newSlab.CATEGORY = continuousFooting.Category.Name;
 
                 // Type
 
-                newSlab.TYPE = contiuousFooting.FootingType.Name;
+                newSlab.TYPE = continuousFooting.FootingType.Name;
 
                 // Material
 
-                if (false == this.GetMaterial(contiuousFooting, out newSlab.MATERIAL))
+                if (false == this.GetMaterial(continuousFooting, out newSlab.MATERIAL))
                 {
                     return false;
                 }
 
                 // Analytical model
 
-                this.CreateAndGetAnalyticalModel(contiuousFooting, out newSlab.ANALYTICAL_MODEL);
+                this.CreateAndGetAnalyticalModel(continuousFooting, out newSlab.ANALYTICAL_MODEL);
                 if (newSlab.ANALYTICAL_MODEL.Count == 0)
                 {
-                    ReportManager.CreateErrorReport(contiuousFooting, ErrorsAndWarnings.FAILED_ANALYTICAL_MODEL);
+                    ReportManager.CreateErrorReport(continuousFooting, ErrorsAndWarnings.FAILED_ANALYTICAL_MODEL);
                     return false;
                 }
 
@@ -623,7 +623,7 @@ namespace PribeDex.R2F.C11
             }
             catch (Exception e)
             {
-                ReportManager.CreateErrorReport(contiuousFooting, e.Message);
+                ReportManager.CreateErrorReport(continuousFooting, e.Message);
                 return false;
             }
 
@@ -664,8 +664,8 @@ namespace PribeDex.R2F.C11
                 // The thickness comes from the type's "Thickness" parameter and overwrites
                 // whatever GetMaterial set. If that parameter is missing, the call throws and the
                 // footing is reported by the catch.
-                double test1 = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
-                newSlab.MATERIAL.Thickness = test1;
+                double thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
+                newSlab.MATERIAL.Thickness = thickness;
 
                 // Analytical model
 
@@ -813,7 +813,7 @@ namespace PribeDex.R2F.C11
         /// </summary>
         private SupportState GetSupportState(BoundaryConditions bc)
         {
-            const double FEET_TO_METER = 0.001;
+            const double SPRING_SCALE = 0.001;
 
             int[] momentValue = new int[3];
 
@@ -846,7 +846,7 @@ namespace PribeDex.R2F.C11
                         {
                             // The spring value is scaled by 0.001, so a stored value of 2500 is
                             // written as 2.5.
-                            const double convertValue = FEET_TO_METER;
+                            const double convertValue = SPRING_SCALE;
                             if (0 == i)
                             {
                                 forceValueStiffness[i] = bc.get_Parameter(BuiltInParameter.BOUNDARY_RESTRAINT_X).AsDouble();
@@ -1030,7 +1030,7 @@ namespace PribeDex.R2F.C11
 
                 // Get parent point
 
-                XYZ parenPoint = isolatedFooting.GetAnalyticalModel().GetPoint();
+                XYZ parentPoint = isolatedFooting.GetAnalyticalModel().GetPoint();
 
                 // Calculate corner points
 
@@ -1038,25 +1038,25 @@ namespace PribeDex.R2F.C11
                 double yValue = -(lengthOfFooting / 2.0);
                 Helper.RotatePoint2D(ref xValue, ref yValue, parentRotation);
                 XYZ point1 = new XYZ(xValue, yValue, 0);
-                point1 += parenPoint;
+                point1 += parentPoint;
 
                 xValue = -(widthOfFooting / 2.0);
                 yValue = (lengthOfFooting / 2.0);
                 Helper.RotatePoint2D(ref xValue, ref yValue, parentRotation);
                 XYZ point2 = new XYZ(xValue, yValue, 0);
-                point2 += parenPoint;
+                point2 += parentPoint;
 
                 xValue = (widthOfFooting / 2.0);
                 yValue = (lengthOfFooting / 2.0);
                 Helper.RotatePoint2D(ref xValue, ref yValue, parentRotation);
                 XYZ point3 = new XYZ(xValue, yValue, 0);
-                point3 += parenPoint;
+                point3 += parentPoint;
 
                 xValue = (widthOfFooting / 2.0);
                 yValue = -(lengthOfFooting / 2.0);
                 Helper.RotatePoint2D(ref xValue, ref yValue, parentRotation);
                 XYZ point4 = new XYZ(xValue, yValue, 0);
-                point4 += parenPoint;
+                point4 += parentPoint;
 
                 // Build merged collection and return
 
@@ -1109,22 +1109,22 @@ namespace PribeDex.R2F.C11
                         if (planarFace == null || Math.Abs(planarFace.Normal.Z) < 1)
                             continue;
 
-                        Mesh triangels = planarFace.Triangulate();
+                        Mesh mesh = planarFace.Triangulate();
 
                         // Get isolated footing rotation
                         double rotationOfFooting = (isolatedFooting.Location as LocationPoint).Rotation;
 
                         // Get parent point
-                        XYZ parenPoint = isolatedFooting.GetAnalyticalModel().GetPoint();
+                        XYZ parentPoint = isolatedFooting.GetAnalyticalModel().GetPoint();
 
                         List<XYZ> profile = new List<XYZ>();
                         double x = 0;
                         double y = 0;
-                        for (int i = 1; i < triangels.Vertices.Count; i++)
+                        for (int i = 1; i < mesh.Vertices.Count; i++)
                         {
                             // Convert 
 
-                            XYZ v1 = triangels.Vertices[i - 1];
+                            XYZ v1 = mesh.Vertices[i - 1];
                             x = v1.X;
                             y = v1.Y;
                             // The face vertices are in the family's own coordinates, so each one
@@ -1134,7 +1134,7 @@ namespace PribeDex.R2F.C11
                             Helper.RotatePoint2D(ref x, ref y, rotationOfFooting);
                             XYZ v11 = new XYZ(x, y, 0);
 
-                            v1 = triangels.Vertices[i];
+                            v1 = mesh.Vertices[i];
                             x = v1.X;
                             y = v1.Y;
                             Helper.RotatePoint2D(ref x, ref y, rotationOfFooting);
@@ -1142,8 +1142,8 @@ namespace PribeDex.R2F.C11
 
                             // Add parent poit
 
-                            v11 = v11 + parenPoint;
-                            v12 = v12 + parenPoint;
+                            v11 = v11 + parentPoint;
+                            v12 = v12 + parentPoint;
 
                             // Add
 
@@ -1152,13 +1152,13 @@ namespace PribeDex.R2F.C11
 
                         // Closes the outline from the last mesh vertex back to the first, as for
                         // continuous footings.
-                        XYZ v2 = triangels.Vertices[triangels.Vertices.Count - 1];
+                        XYZ v2 = mesh.Vertices[mesh.Vertices.Count - 1];
                         x = v2.X;
                         y = v2.Y;
                         Helper.RotatePoint2D(ref x, ref y, rotationOfFooting);
                         XYZ v21 = new XYZ(x, y, 0);
 
-                        v2 = triangels.Vertices[0];
+                        v2 = mesh.Vertices[0];
                         x = v2.X;
                         y = v2.Y;
                         Helper.RotatePoint2D(ref x, ref y, rotationOfFooting);
@@ -1166,8 +1166,8 @@ namespace PribeDex.R2F.C11
 
                         // Add parent point
 
-                        v21 = v21 + parenPoint;
-                        v22 = v22 + parenPoint;
+                        v21 = v21 + parentPoint;
+                        v22 = v22 + parentPoint;
 
                         // Add
 

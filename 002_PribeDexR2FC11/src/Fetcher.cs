@@ -46,9 +46,9 @@ namespace PribeDex.R2F.C11
                 return;
             }
 
-            Category cSCategory = this.app.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
+            Category columnCategory = this.app.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
 
-            Category cBCategory = this.app.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFraming);
+            Category beamCategory = this.app.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFraming);
 
             FilteredElementCollector filteredElements_wall = new FilteredElementCollector(this.app.ActiveUIDocument.Document);
 
@@ -58,15 +58,15 @@ namespace PribeDex.R2F.C11
 
             filteredElements_floor.OfClass(typeof(Floor));
 
-            FilteredElementCollector filteredElemnts_all = new FilteredElementCollector(this.app.ActiveUIDocument.Document);
+            FilteredElementCollector filteredElements_all = new FilteredElementCollector(this.app.ActiveUIDocument.Document);
 
-            filteredElemnts_all.OfClass(typeof(FamilyInstance));
+            filteredElements_all.OfClass(typeof(FamilyInstance));
 
             // Combines family instances, walls and floors into one pass. Each element is then
             // routed by type, with walls and floors checked before FamilyInstance.
-            filteredElemnts_all.UnionWith(filteredElements_wall);
+            filteredElements_all.UnionWith(filteredElements_wall);
 
-            filteredElemnts_all.UnionWith(filteredElements_floor);
+            filteredElements_all.UnionWith(filteredElements_floor);
 
             // The transaction wraps the whole scan and is committed at the end. An exception that
             // escapes the loop leaves it started and never committed.
@@ -74,7 +74,7 @@ namespace PribeDex.R2F.C11
 
             tr.Start();
 
-            foreach (Element e in filteredElemnts_all)
+            foreach (Element e in filteredElements_all)
             {
                 if (e is Wall)
                 {
@@ -125,7 +125,7 @@ namespace PribeDex.R2F.C11
                         // Profiles are recorded only for structural columns and framing, compared
                         // by category id. Duplicates are not filtered out, so each instance adds
                         // its own entry.
-                        if (cSCategory.Id.IntegerValue == CategoryId.IntegerValue || cBCategory.Id.IntegerValue == CategoryId.IntegerValue)
+                        if (columnCategory.Id.IntegerValue == CategoryId.IntegerValue || beamCategory.Id.IntegerValue == CategoryId.IntegerValue)
                         {
                             profiles.Add(fi.Symbol.Family.Name + " " + fi.Name);
                         }
@@ -157,12 +157,12 @@ namespace PribeDex.R2F.C11
 
                 string name = csl.Material.Name;
 
-                string temp = string.Format("{0}{1}", matid, name);
+                string entry = string.Format("{0}{1}", matid, name);
 
                 // This check removes duplicates, as the FamilyInstance overload does too.
-                if (result.Find(x => x == temp) == null)
+                if (result.Find(x => x == entry) == null)
                 {
-                    result.Add(temp);
+                    result.Add(entry);
                 }
             }
         }
