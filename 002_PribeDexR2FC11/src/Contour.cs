@@ -60,7 +60,7 @@ namespace PribeDex.R2F.C11
 			double R = arc.Radius;
 			double FULL = 2.0 * Math.PI * R;
 			double ARC_LENGTH = arc.Length;
-			XYZ arcCenter = arc.Center - new XYZ(0.0, 0.0, 0.0);
+			XYZ arcCenter = arc.Center;
 			XYZ P0 = arc.get_EndPoint(0) - arcCenter;
 			XYZ P1 = arc.get_EndPoint(1) - arcCenter;
 			double angle = P0.AngleTo(P1);

@@ -243,7 +243,7 @@ namespace PribeDex.R2F.C11
                 // so the message differs from failures further down.
                 try
                 {
-                    materials = ((WallType)wall.WallType).CompoundStructure.Layers;
+                    materials = wall.WallType.CompoundStructure.Layers;
                 }
                 catch
                 {
@@ -300,7 +300,7 @@ namespace PribeDex.R2F.C11
                 CompoundStructureLayerArray materials = null;
                 try
                 {
-                    materials = ((FloorType)floor.FloorType).CompoundStructure.Layers;
+                    materials = floor.FloorType.CompoundStructure.Layers;
                 }
                 catch
                 {
@@ -384,8 +384,7 @@ namespace PribeDex.R2F.C11
 
                         foreach (Curve analyticalCurve in analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves))
                         {
-                            curve = analyticalCurve;
-                            newList.Add(curve);
+                            newList.Add(analyticalCurve);
                         }
 
                         // A surface support takes its contour from the host floor's analytical
@@ -700,7 +699,7 @@ namespace PribeDex.R2F.C11
                 // The first layer that is structural or a structural deck with positive thickness
                 // and a material decides the slab material. Its thickness is converted from feet
                 // to millimetres.
-                if (CompoundStructureLayerFunction.Structure == csl.Function || (int) CompoundStructureLayerFunction.StructuralDeck == (int) csl.Function)
+                if (CompoundStructureLayerFunction.Structure == csl.Function || CompoundStructureLayerFunction.StructuralDeck == csl.Function)
                 {
                     if (0 < csl.Thickness && null != csl.Material)
                     {
@@ -846,21 +845,20 @@ namespace PribeDex.R2F.C11
                         {
                             // The spring value is scaled by 0.001, so a stored value of 2500 is
                             // written as 2.5.
-                            const double convertValue = SPRING_SCALE;
                             if (0 == i)
                             {
                                 forceValueStiffness[i] = bc.get_Parameter(BuiltInParameter.BOUNDARY_RESTRAINT_X).AsDouble();
-                                forceValueStiffness[i] *= convertValue;
+                                forceValueStiffness[i] *= SPRING_SCALE;
                             }
                             else if (1 == i)
                             {
                                 forceValueStiffness[i] = bc.get_Parameter(BuiltInParameter.BOUNDARY_RESTRAINT_Y).AsDouble();
-                                forceValueStiffness[i] *= convertValue;
+                                forceValueStiffness[i] *= SPRING_SCALE;
                             }
                             else if (2 == i)
                             {
                                 forceValueStiffness[i] = bc.get_Parameter(BuiltInParameter.BOUNDARY_RESTRAINT_Z).AsDouble();
-                                forceValueStiffness[i] *= convertValue;
+                                forceValueStiffness[i] *= SPRING_SCALE;
                             }
                             break;
                         }
@@ -971,8 +969,6 @@ namespace PribeDex.R2F.C11
                         continue;
 
                     Mesh m = pFace.Triangulate();
-
-                    List<XYZ> profile = new List<XYZ>();
 
                     Autodesk.Revit.DB.Structure.AnalyticalModel analytical = continuousFooting.GetAnalyticalModel();
                     // All outline points are dropped to the Z of the first analytical curve's
@@ -1117,7 +1113,6 @@ namespace PribeDex.R2F.C11
                         // Get parent point
                         XYZ parentPoint = isolatedFooting.GetAnalyticalModel().GetPoint();
 
-                        List<XYZ> profile = new List<XYZ>();
                         double x = 0;
                         double y = 0;
                         for (int i = 1; i < mesh.Vertices.Count; i++)

@@ -26,7 +26,7 @@ namespace PribeDex.R2F.C11
             }
             else if (curve is Autodesk.Revit.DB.Arc)
             {
-                Autodesk.Revit.DB.Arc arc = curve as Autodesk.Revit.DB.Arc; ;
+                Autodesk.Revit.DB.Arc arc = curve as Autodesk.Revit.DB.Arc;
                 returnValues = new PribeDex.R2F.Writer.Curve[1];
                 returnValues[0] = new PribeDex.R2F.Writer.Curve(new PribeDex.R2F.Writer.Point[] {
                     FeetToMmPoint(arc.get_EndPoint(0)),
