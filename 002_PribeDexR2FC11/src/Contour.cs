@@ -58,8 +58,8 @@ namespace PribeDex.R2F.C11
 		private double ArcArea(Arc arc)
 		{
 			double R = arc.Radius;
-			double FULL = 2.0 * Math.PI * R;
-			double ARC_LENGTH = arc.Length;
+			double circumference = 2.0 * Math.PI * R;
+			double arcLength = arc.Length;
 			XYZ arcCenter = arc.Center;
 			XYZ P0 = arc.get_EndPoint(0) - arcCenter;
 			XYZ P1 = arc.get_EndPoint(1) - arcCenter;
@@ -80,7 +80,7 @@ namespace PribeDex.R2F.C11
 			}
 			//-- Invert if the arc length is greater than the half-circle or
 			//-- the curve is a full circle
-			if (ARC_LENGTH > (FULL / 2.0))
+			if (arcLength > (circumference / 2.0))
 			{
 				// The complement of the short segment gives the major segment. For a full circle
 				// the end points coincide, so the angle is 0 and the result is πR².
@@ -259,16 +259,16 @@ namespace PribeDex.R2F.C11
 		/// <returns></returns>
 		public static bool FindLargestContour(ref List<Contour> contourArray, bool horizontal)
 		{
-			Contour MAX = contourArray[0];
+			Contour largest = contourArray[0];
 			if (horizontal)
 			{
-				MAX.CalculateHorizontalArea();
+				largest.CalculateHorizontalArea();
 			}
 			else
 			{
 				try
 				{
-					MAX.CalculateVerticalArea();
+					largest.CalculateVerticalArea();
 				}
 				catch
 				{
@@ -293,16 +293,16 @@ namespace PribeDex.R2F.C11
 					}
 				}
 				// The first contour is compared with itself in the loop, which is harmless.
-				if (MAX.Area < c.Area)
+				if (largest.Area < c.Area)
 				{
-					MAX = c;
+					largest = c;
 				}
 			}
 			//-- Remove the largest contour from the array
-			contourArray.Remove(MAX);
+			contourArray.Remove(largest);
 			//-- Put largest contour first
 			List<Contour> newContourArray = new List<Contour>();
-			newContourArray.Add(MAX);
+			newContourArray.Add(largest);
 			foreach (Contour c in contourArray)
 			{
 				newContourArray.Add(c);

@@ -160,11 +160,11 @@ namespace PribeDex.R2F.C11
                     {
                         // Beams have no dedicated class, so selected elements are matched by
                         // category. The match compares category names rather than ids.
-                        Autodesk.Revit.DB.Category SCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFraming);
+                        Autodesk.Revit.DB.Category beamCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFraming);
                         // An element whose Category is null would throw inside this predicate, so
                         // it is not simply skipped.
                         rBeams = application.ActiveUIDocument.Selection.Elements.Cast<Element>()
-                                                            .Where(item => item is FamilyInstance && item.Category.Name == SCategory.Name)
+                                                            .Where(item => item is FamilyInstance && item.Category.Name == beamCategory.Name)
                                                            .Select(item => item as FamilyInstance)
                                                            .ToList<FamilyInstance>();
                     }
@@ -193,9 +193,9 @@ namespace PribeDex.R2F.C11
                     {
                         // Same name-based category match as Beams, using the structural columns
                         // category.
-                        Autodesk.Revit.DB.Category SCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
+                        Autodesk.Revit.DB.Category columnCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralColumns);
                         rColumns = application.ActiveUIDocument.Selection.Elements.Cast<Element>()
-                                                           .Where(item => item is FamilyInstance && item.Category.Name == SCategory.Name)
+                                                           .Where(item => item is FamilyInstance && item.Category.Name == columnCategory.Name)
                                                            .Select(item => item as FamilyInstance)
                                                            .ToList<FamilyInstance>();
                     }
@@ -227,9 +227,9 @@ namespace PribeDex.R2F.C11
                         // Isolated footings are picked by the structural foundation category, so
                         // any family instance in that category is included, not only isolated
                         // footings.
-                        Autodesk.Revit.DB.Category SCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFoundation);
+                        Autodesk.Revit.DB.Category foundationCategory = application.ActiveUIDocument.Document.Settings.Categories.get_Item(BuiltInCategory.OST_StructuralFoundation);
                         rIFootings = application.ActiveUIDocument.Selection.Elements.Cast<Element>()
-                                                          .Where(item => item is FamilyInstance && item.Category.Name == SCategory.Name)
+                                                          .Where(item => item is FamilyInstance && item.Category.Name == foundationCategory.Name)
                                                           .Select(item => item as FamilyInstance)
                                                           .ToList<FamilyInstance>();
                     }

@@ -153,11 +153,11 @@ namespace PribeDex.R2F.C11
 
                 // An entry is the material type integer followed directly by the name, with no
                 // separator. For example, 1 and "Concrete" give "1Concrete".
-                int matid = csl.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
+                int materialType = csl.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
 
                 string name = csl.Material.Name;
 
-                string entry = string.Format("{0}{1}", matid, name);
+                string entry = string.Format("{0}{1}", materialType, name);
 
                 // This check removes duplicates, as the FamilyInstance overload does too.
                 if (result.Find(x => x == entry) == null)
@@ -169,7 +169,7 @@ namespace PribeDex.R2F.C11
 
         private void GetMaterial(Autodesk.Revit.DB.FamilyInstance fi, ref generics.List<string> result)
         {
-            int matid = -1;
+            int materialType = -1;
 
             string name = "";
 
@@ -198,9 +198,9 @@ namespace PribeDex.R2F.C11
                     if (fi.Category != null && fi.Category.Material != null)
                     {
                         Material mat = fi.Category.Material;
-                        matid = mat.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
+                        materialType = mat.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
                         name = mat.Name;
-                        string entry = string.Format("{0}{1}", matid, name);
+                        string entry = string.Format("{0}{1}", materialType, name);
                         if (!result.Contains(entry))
                             result.Add(entry);
 
@@ -212,11 +212,11 @@ namespace PribeDex.R2F.C11
                 {
                     Autodesk.Revit.DB.Material mat = fi.Document.Settings.Materials.get_Item(ElementID);
 
-                    matid = mat.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
+                    materialType = mat.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE_PARAM).AsInteger();
 
                     name = mat.Name;
 
-                    string entry = string.Format("{0}{1}", matid, name);
+                    string entry = string.Format("{0}{1}", materialType, name);
                     if (!result.Contains(entry))
                         result.Add(entry);
                 }
