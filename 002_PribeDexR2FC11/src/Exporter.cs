@@ -390,8 +390,7 @@ namespace PribeDex.R2F.C11
                         // A surface support takes its contour from the host floor's analytical
                         // curves, sorted as a floor; if sorting fails the support is skipped
                         // without an error report, unlike other failures here.
-                        bool modelStatus = Contour.SortCurves(ref newList, true);
-                        if (modelStatus == false)
+                        if (Contour.SortCurves(ref newList, true) == false)
                             return false;
 
                         foreach (Curve sortedCurve in newList)
@@ -472,8 +471,7 @@ namespace PribeDex.R2F.C11
                 // piece of it becomes the reference line. An empty curve set throws and ends in
                 // the catch below.
                 Curve analyticalCurve = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
-                Writer.Curve referenceLine = RevitGeometryConverter.ConvertCurve(ref analyticalCurve)[0];
-                newSection.ANALYTICAL_MODEL = referenceLine;
+                newSection.ANALYTICAL_MODEL = RevitGeometryConverter.ConvertCurve(ref analyticalCurve)[0];
 
                 // Column release
                 ListReleaseData(column, out newSection.START_RELEASE, out newSection.END_RELEASE);
@@ -511,8 +509,7 @@ namespace PribeDex.R2F.C11
 
                 // Category
 
-                string categoryName = ((StructuralType.Brace == beam.StructuralType) ? StructuralType.Beam : beam.StructuralType).ToString();
-                newSection.CATEGORY = categoryName;
+                newSection.CATEGORY = ((StructuralType.Brace == beam.StructuralType) ? StructuralType.Beam : beam.StructuralType).ToString();
 
                 // Family type
 
@@ -547,8 +544,7 @@ namespace PribeDex.R2F.C11
                 // Polyline for analytical model
 
                 Curve analyticalCurve = analyticalModel.GetCurves(AnalyticalCurveType.ActiveCurves)[0];
-                Writer.Curve referenceLine = RevitGeometryConverter.ConvertCurve(ref analyticalCurve)[0];
-                newSection.ANALYTICAL_MODEL = referenceLine;
+                newSection.ANALYTICAL_MODEL = RevitGeometryConverter.ConvertCurve(ref analyticalCurve)[0];
 
                 // Beam release
                 ListReleaseData(beam, out newSection.START_RELEASE, out newSection.END_RELEASE);
@@ -663,8 +659,7 @@ namespace PribeDex.R2F.C11
                 // The thickness comes from the type's "Thickness" parameter and overwrites
                 // whatever GetMaterial set. If that parameter is missing, the call throws and the
                 // footing is reported by the catch.
-                double thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
-                newSlab.MATERIAL.Thickness = thickness;
+                newSlab.MATERIAL.Thickness = UnitConverter.FeetToMillimeter(isolatedFooting.Symbol.get_Parameter("Thickness").AsDouble());
 
                 // Analytical model
 
@@ -705,8 +700,7 @@ namespace PribeDex.R2F.C11
                     {
                         mat.Type = csl.Material.get_Parameter(BuiltInParameter.STRUCTURAL_MATERIAL_TYPE).AsInteger();
                         mat.MaterialName = csl.Material.Name;
-                        double thickness = UnitConverter.FeetToMillimeter(csl.Thickness);
-                        mat.Thickness = thickness;
+                        mat.Thickness = UnitConverter.FeetToMillimeter(csl.Thickness);
                         return mat;
                     }
                 }
@@ -793,8 +787,7 @@ namespace PribeDex.R2F.C11
 
                     cfM = t.get_Parameter(BuiltInParameter.STRUCT_FOOTING_THICKNESS);
 
-                    double thickness = UnitConverter.FeetToMillimeter(cfM.AsDouble());
-                    R2FMaterial.Thickness = thickness;
+                    R2FMaterial.Thickness = UnitConverter.FeetToMillimeter(cfM.AsDouble());
                 }
                 catch
                 {
@@ -898,8 +891,7 @@ namespace PribeDex.R2F.C11
             }
 
             // Index 0, 1 and 2 of each array become X, Y and Z of the written point.
-            SupportState result = new SupportState(new Point(forceValueStiffness), new Point(momentValueStiffness));
-            return result;
+            return new SupportState(new Point(forceValueStiffness), new Point(momentValueStiffness));
         }
 
         private List<Writer.Curve> GetAnalyticalModel(Autodesk.Revit.DB.Element floorOrWall)
@@ -914,8 +906,7 @@ namespace PribeDex.R2F.C11
 
             // Floors and walls are sorted differently: the second argument is true only for
             // floors, so the sort rule chosen depends on the element kind.
-            var result = Contour.SortCurves(ref curveList, floorOrWall is Floor);
-            if (false == result)
+            if (false == Contour.SortCurves(ref curveList, floorOrWall is Floor))
                 throw new Exception(ErrorsAndWarnings.FAILED_ANALYTICAL_MODEL);
 
             List<Writer.Curve> analyticalProperty = new List<Writer.Curve>();

@@ -62,8 +62,7 @@ namespace PribeDex.R2F.C11
 			if (null == element)
 			{
 				// A null element is reported with id -1.
-				ReportResult res = new ReportResult(-1, "NULL", "NULL", problem);
-				instance.errors.Add(res);
+				instance.errors.Add(new ReportResult(-1, "NULL", "NULL", problem));
 				return;
 			}
 			// This assumes the element has a Category and an ObjectType, and dereferences both.
@@ -74,8 +73,7 @@ namespace PribeDex.R2F.C11
 		{
 			if (null == element)
 			{
-				ReportResult res = new ReportResult(-1, "NULL", "NULL", problem);
-				instance.warnings.Add(res);
+				instance.warnings.Add(new ReportResult(-1, "NULL", "NULL", problem));
 				return;
 			}
 			instance.warnings.Add(new ReportResult(element.Id.IntegerValue, element.Category.Name, element.ObjectType.Name, problem));
